@@ -1,0 +1,10 @@
+using Microsoft.Xna.Framework.Input;
+
+namespace BlazeIt
+{
+    enum DealerState
+    {
+        IDLE,
+        WALKING,
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Xna.Framework.Input;
+
+namespace BlazeIt
+{
+    enum GameMode
+    {
+        CAMPAIGN,
+        ZERG,
+        CUSTOM,
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Xna.Framework.Input;
+
+namespace BlazeIt
+{
+    enum GunnerType
+    {
+        NORMAL,
+        TURRET,
+        DOTER,
+    }
+}

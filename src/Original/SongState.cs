@@ -1,0 +1,9 @@
+namespace BlazeIt
+{
+    enum SongState
+    {
+        Paused,
+        Playing,
+        Stopped,
+    }
+}
