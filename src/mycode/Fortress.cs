@@ -6,7 +6,6 @@ namespace BlazeIt
 {
     class Fortress
     {
-        public delegate void AddCurrencyEventHandler(int coinsToAdd);
         public static AddCurrencyEventHandler AddCurrency;
 
         Assets assets_;

@@ -14,8 +14,8 @@ namespace BlazeIt
         static ContentManager content_;
 
         //Textures
-        static string texturePath_ = "gfx\\textures";
-        static string textureSheetPath_ = "gfx\\textureSheets";
+        static string texturePath_ = "gfx/textures";
+        static string textureSheetPath_ = "gfx/textureSheets";
 
         static Dictionary<string, Texture2D> textures_ = new Dictionary<string, Texture2D>();
 
@@ -219,7 +219,7 @@ namespace BlazeIt
                 var textureName = file;
 
                 //open each file
-                using (StreamReader sr = new StreamReader("Content\\" + textureSheetPath_ + "\\" + textureName + ".txt"))
+                using (StreamReader sr = new StreamReader("Content/" + textureSheetPath_ + "/" + textureName + ".txt"))
                 {
                     //Read each line
                     while ((line = sr.ReadLine()) != null)
