@@ -22,12 +22,12 @@ namespace BlazeIt
             bounds_ = new Rectangle((int)position.X - 70, (int)position.Y - 64, 140, 128);
 
             healthSprite_ = new Sprite("healthSymbol");
-            healthSprite_.Position = new Vector2(bounds_.X + 24, bounds_.Y + 20);
-            healthSprite_.Scale = 0.8f;
+            healthSprite_.Position = new Vector2(bounds_.X + 18, bounds_.Y + 18);
+            healthSprite_.Scale = 0.6f;
 
             currencySprite_ = new Sprite("currencySymbol");
-            currencySprite_.Position = new Vector2(bounds_.X + 24, bounds_.Y + 50);
-            currencySprite_.Scale = 0.8f;
+            currencySprite_.Position = new Vector2(bounds_.X + 18, bounds_.Y + 44);
+            currencySprite_.Scale = 0.6f;
         }
 
         public void Update(Fortress fortress)
@@ -44,14 +44,14 @@ namespace BlazeIt
             DrawHelper.DrawRectOutline(spriteBatch, bounds_.X, bounds_.Y, bounds_.Width, bounds_.Height, 3);
 
             healthSprite_.Draw(spriteBatch);
-            DrawHelper.DrawCenteredYText(spriteBatch, Fonts.Georgia16Bold, health_, healthSprite_.Position + new Vector2(22, 0));
+            DrawHelper.DrawCenteredYText(spriteBatch, Fonts.Georgia14Bold, health_, healthSprite_.Position + new Vector2(16, 0));
             currencySprite_.Draw(spriteBatch);
-            DrawHelper.DrawCenteredYText(spriteBatch, Fonts.Georgia16Bold, currency_, currencySprite_.Position + new Vector2(22, 0));
+            DrawHelper.DrawCenteredYText(spriteBatch, Fonts.Georgia14Bold, currency_, currencySprite_.Position + new Vector2(16, 0));
 
-            Vector2 center = new Vector2(bounds_.X + bounds_.Width / 2, bounds_.Y + 78);
+            Vector2 center = new Vector2(bounds_.X + bounds_.Width / 2, bounds_.Y + 72);
             DrawHelper.DrawCenteredText(spriteBatch, Fonts.Georgia14Bold, damage_, center);
-            DrawHelper.DrawCenteredText(spriteBatch, Fonts.Georgia14Bold, repair_, center + new Vector2(0, 19));
-            DrawHelper.DrawCenteredText(spriteBatch, Fonts.Georgia14Bold, slow_, center + new Vector2(0, 38));
+            DrawHelper.DrawCenteredText(spriteBatch, Fonts.Georgia14Bold, repair_, center + new Vector2(0, 20));
+            DrawHelper.DrawCenteredText(spriteBatch, Fonts.Georgia14Bold, slow_, center + new Vector2(0, 40));
         }
     }
 }

@@ -565,9 +565,10 @@ namespace BlazeIt.Tests
 
                 Wave wave = harness_.Get(() => Peek.Get<Wave>(scene, "wave_"));
                 harness_.Wait(3);
-                float progress = harness_.Get(() => wave.TimeProgress);
+                double[] start = harness_.Get(() => new[] { wave.TimeProgress, harness_.Time });
                 harness_.Wait(5);
-                Assert.Equal(5.0f / 180.0f, harness_.Get(() => wave.TimeProgress) - progress, 3);
+                double[] end = harness_.Get(() => new[] { wave.TimeProgress, harness_.Time });
+                Assert.Equal(180.0, (end[1] - start[1]) / (end[0] - start[0]), 0);
                 Assert.True(harness_.Get(() => wave.IsLastWave()));
                 harness_.QuitToMain();
             }
