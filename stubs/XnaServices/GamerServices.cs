@@ -43,8 +43,6 @@ namespace Microsoft.Xna.Framework.GamerServices
         {
             get { return signedInGamers_; }
         }
-
-        public abstract string Gamertag { get; }
     }
 
     public sealed class SignedInGamer : Gamer
@@ -56,7 +54,7 @@ namespace Microsoft.Xna.Framework.GamerServices
         public static event EventHandler<SignedInEventArgs> SignedIn { add { } remove { } }
         public static event EventHandler<SignedOutEventArgs> SignedOut { add { } remove { } }
 
-        public override string Gamertag
+        public string Gamertag
         {
             get { return ""; }
         }
