@@ -344,9 +344,16 @@ public static class StartupHook
         string script = Environment.GetEnvironmentVariable("GAMEPAD_SCRIPT");
         if (!string.IsNullOrEmpty(script))
         {
-            using (StreamReader reader = File.OpenText(script))
+            try
             {
-                VirtualGamePad.GamePadScript.Play(reader, pads);
+                using (StreamReader reader = File.OpenText(script))
+                {
+                    VirtualGamePad.GamePadScript.Play(reader, pads);
+                }
+            }
+            catch (IOException e)
+            {
+                Console.Error.WriteLine("gamepad script: " + e.Message);
             }
         }
     }
