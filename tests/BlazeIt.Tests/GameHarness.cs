@@ -32,7 +32,7 @@ namespace BlazeIt.Tests
         protected override void Update(GameTime gameTime)
         {
             harness_.AttachPads();
-            for (int i = 0; i < harness_.UpdatesPerFrame; i++)
+            for (int i = 0; i < GameHarness.UpdatesPerFrame; i++)
             {
                 TimeSpan step = TimeSpan.FromSeconds(1.0 / 60.0);
                 total_ += step;
@@ -46,8 +46,6 @@ namespace BlazeIt.Tests
         {
             base.Draw(gameTime);
             harness_.Frame++;
-            harness_.FrameUpdates = harness_.Updates - harness_.DrawnUpdates;
-            harness_.DrawnUpdates = harness_.Updates;
         }
     }
 
@@ -68,14 +66,11 @@ namespace BlazeIt.Tests
         private Exception failure_;
         private bool ended_;
 
-        public int UpdatesPerFrame = 8;
+        public const int UpdatesPerFrame = 8;
         public TestGame Game;
         public VirtualController[] Pads;
         public string DataFolder;
         public int Frame;
-        public int Updates;
-        public int DrawnUpdates;
-        public int FrameUpdates = 8;
         public double Time;
         internal readonly List<KeyValuePair<MenuState, double>> States = new List<KeyValuePair<MenuState, double>>();
 
@@ -138,7 +133,6 @@ namespace BlazeIt.Tests
         internal void AfterUpdate()
         {
             Time += 1.0 / 60.0;
-            Updates++;
             MenuState state = State;
             if (States.Count == 0 || States[States.Count - 1].Key != state)
             {
@@ -226,24 +220,7 @@ namespace BlazeIt.Tests
         // Down for one frame, then up; pad is 0..3.
         public void Press(int pad, string button)
         {
-            int stage = 0;
-            int frame = 0;
-            Until(() =>
-            {
-                if (stage == 0)
-                {
-                    Pads[pad].SetButton(button, true);
-                    stage = 1;
-                    frame = Frame;
-                }
-                else if (stage == 1 && Frame > frame)
-                {
-                    Pads[pad].SetButton(button, false);
-                    stage = 2;
-                    frame = Frame;
-                }
-                return stage == 2 && Frame > frame;
-            }, 5, "press " + button);
+            Pulse(down => Pads[pad].SetButton(button, down), "press " + button);
         }
 
         public void Press(string button)
@@ -254,10 +231,23 @@ namespace BlazeIt.Tests
         // The right trigger, pulled for one frame.
         public void Fire()
         {
-            Do(() => Pads[0].SetTrigger(false, 1));
-            Frames(1);
-            Do(() => Pads[0].SetTrigger(false, 0));
-            Frames(1);
+            Pulse(down => Pads[0].SetTrigger(false, down ? 1 : 0), "a shot");
+        }
+
+        private void Pulse(Action<bool> set, string what)
+        {
+            int stage = 0;
+            int frame = 0;
+            Until(() =>
+            {
+                if (stage == 0 || (stage == 1 && Frame > frame))
+                {
+                    set(stage == 0);
+                    stage++;
+                    frame = Frame;
+                }
+                return stage == 2 && Frame > frame;
+            }, 5, what);
         }
 
         internal void WaitState(MenuState state, double seconds)
@@ -380,7 +370,7 @@ namespace BlazeIt.Tests
                     }
                     else
                     {
-                        float move = 400.0f / 60.0f * Math.Max(FrameUpdates, UpdatesPerFrame);
+                        float move = 400.0f / 60.0f * UpdatesPerFrame;
                         float x = Math.Min(1.0f, Math.Abs(delta.X) * 0.5f / move);
                         float y = Math.Min(1.0f, Math.Abs(delta.Y) * 0.5f / move);
                         Pads[p].SetStick(true, Math.Sign(delta.X) * (x == 0 ? 0 : 0.25f + 0.75f * x),
