@@ -140,9 +140,9 @@ namespace BlazeIt
         }
         case AssetType.SLOWER: {
           if (count == countMax)
-            return "-" + ((1 - Stats.Slower.Strength) * 100 * count) + "% Speed";
+            return "-" + (int)Math.Round((1 - Stats.Slower.Strength) * 100 * count) + "% Speed";
           else
-            return "-" + ((1 - Stats.Slower.Strength) * 100) + "% Speed";
+            return "-" + (int)Math.Round((1 - Stats.Slower.Strength) * 100) + "% Speed";
         }
         case AssetType.DOTER: {
           if (count == countMax)

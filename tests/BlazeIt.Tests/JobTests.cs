@@ -260,6 +260,7 @@ namespace BlazeIt.Tests
             harness_.Press("A");
             Assert.Equal(cash, harness_.Get(() => first.Currency));
             Assert.Equal(0, harness_.Get(() => scene.Fortress.Assets.GetCount(AssetType.SLOWER)));
+            Assert.Equal("-15% Speed", harness_.Get(() => Peek.Get<string>(Peek.Get<StatsWindow>(main, "statsWindow_"), "stats_")));
 
             harness_.Press("DPadUp");
             harness_.Press("DPadUp");
