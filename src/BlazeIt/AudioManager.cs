@@ -201,7 +201,7 @@ namespace BlazeIt
         private static void PlaySong(string songName, bool loop)
         {
             delayedSong_ = false;
-            if (currentSongName_ != songName)
+            if (currentSongName_ != songName || songState_ != SongState.Playing)
             {
                 if (!songs_.TryGetValue(songName, out currentSong_))
                 {

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Storage;
 
 namespace BlazeIt
@@ -35,7 +36,7 @@ namespace BlazeIt
                 prompt_ = PromptAgain(DeviceDisconnected);
             }
 
-            if (prompt_)
+            if (prompt_ && !Guide.IsVisible)
             {
                 prompt_ = false;
                 StorageDevice.BeginShowSelector(DeviceSelected, null);

@@ -117,7 +117,7 @@ namespace BlazeIt.Tests
 
                 SpriteSet stain = TextureManager.GetSpriteSet("bloodStain0");
                 Assert.False(stain.animated_);
-                Assert.Null(stain.animations_);
+                Assert.Equal(new Rectangle(0, 0, 20, 14), Assert.Single(stain.animations_).Frame);
             });
         }
 

@@ -402,6 +402,12 @@ namespace BlazeIt.Tests
 
             harness_.QuitToMain();
             Assert.Equal("MenuSong", harness_.Get(() => Peek.Static<string>(typeof(AudioManager), "currentSongName_")));
+
+            // a sound song that hands back to the menu song it paused
+            harness_.Do(() => AudioManager.PlaySoundSong("flicker", true));
+            Assert.Equal(MediaState.Paused, harness_.Get(() => MediaPlayer.State));
+            harness_.Wait(2.5);
+            Assert.Equal(MediaState.Playing, harness_.Get(() => MediaPlayer.State));
         }
 
         [Fact]

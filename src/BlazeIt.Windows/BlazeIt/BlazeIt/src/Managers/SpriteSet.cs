@@ -37,7 +37,7 @@ namespace BlazeIt
             if (frames == 1)
             {
                 animated_ = false;
-                animations_ = null;
+                animations_ = new List<AnimationData>() { new AnimationData(sourceRect_, 1.0f / framesPerSecond, frames) };
             }
             else
             {
