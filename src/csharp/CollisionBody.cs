@@ -87,12 +87,12 @@ namespace BlazeIt
         private bool EdgeCollidesWithCircle(Vector2 a, Vector2 b, Vector2 c, float r, ref Vector2 collisionPosition)
         {
             Vector2 unitVector = Vector2.Normalize(b - a);
-            float proj = Vector2.Dot(unitVector, c - a);
+            float proj = MathHelper.Clamp(Vector2.Dot(unitVector, c - a), 0.0f, (b - a).Length());
             Vector2 abProj = proj * unitVector + a;
             float dist = (abProj - c).Length();
             if (dist <= r)
             {
-                collisionPosition = a;
+                collisionPosition = abProj;
                 return true;
             }
 

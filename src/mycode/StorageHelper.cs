@@ -91,18 +91,16 @@ namespace BlazeIt
 
                 containerResult.AsyncWaitHandle.WaitOne();
 
-                StorageContainer container = deviceManager.Device.EndOpenContainer(containerResult);
+                using StorageContainer container = deviceManager.Device.EndOpenContainer(containerResult);
                 containerResult.AsyncWaitHandle.Close();
                 if (container.FileExists(fileName))
                 {
-                    Stream stream = container.OpenFile(fileName, FileMode.Open);
+                    using Stream stream = container.OpenFile(fileName, FileMode.Open);
                     XmlSerializer serializer = new XmlSerializer(typeof(Leaderboards));
                     lb = (Leaderboards)serializer.Deserialize(stream);
-                    stream.Close();
                 }
 
                 
-                container.Dispose();
                 
                 
             }
@@ -132,15 +130,13 @@ namespace BlazeIt
 
                 containerResult.AsyncWaitHandle.WaitOne();
 
-                StorageContainer container = deviceManager.Device.EndOpenContainer(containerResult);
+                using StorageContainer container = deviceManager.Device.EndOpenContainer(containerResult);
                 containerResult.AsyncWaitHandle.Close();
-                Stream stream = container.CreateFile(fileName);
+                using Stream stream = container.CreateFile(fileName);
                 XmlSerializer serializer = new XmlSerializer(saveObject.GetType());
            
                 serializer.Serialize(stream, saveObject);
                 
-                stream.Close();
-                container.Dispose();
                 
             }
             
@@ -156,15 +152,13 @@ namespace BlazeIt
 
                 containerResult.AsyncWaitHandle.WaitOne();
 
-                StorageContainer container = deviceManager.Device.EndOpenContainer(containerResult);
+                using StorageContainer container = deviceManager.Device.EndOpenContainer(containerResult);
                 containerResult.AsyncWaitHandle.Close();
                 if (container.FileExists(fileName))
                     container.DeleteFile(fileName);
-                Stream stream = container.CreateFile(fileName);
+                using Stream stream = container.CreateFile(fileName);
 
                 image.SaveAsPng(stream, image.Width, image.Height);
-                stream.Close();
-                container.Dispose();
                 return true;
             }
             return false;

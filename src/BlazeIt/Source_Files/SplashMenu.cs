@@ -51,7 +51,6 @@ namespace BlazeIt
                 if (flickerTimer_ >= flickerTimes_[flickerIndex_])
                 {
                     logo_.Visible = false;
-                    flickerTimer_ = 0.0f;
                     flickerIndex_++;
 
                 }
