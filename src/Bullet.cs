@@ -93,11 +93,8 @@ namespace BlazeIt
             base.Update(dt);
         }
 
-        public delegate void KilledEnemyEventHandler(int playerIndex, int value, Vector2 position);
         public static event KilledEnemyEventHandler KilledEnemy;
-        public delegate void HitEnemyEventHandler(int playerIndex);
         public static event HitEnemyEventHandler HitEnemy;
-        public delegate void DamageFortressEventHandler(int damage);
         public static event DamageFortressEventHandler DamageFortress;
 
         private void Hit(Fortress fortress, EnemyManager enemyManager, ParticleManager particleManager)

@@ -323,7 +323,7 @@ namespace BlazeIt.Tests
             int friendlyKills = 0;
             int repairs = 0;
             AddCurrencyEventHandler pay = (currency, position, duration) => paid.Add(position);
-            Bullet.KilledEnemyEventHandler kill = (player, value, position) => friendlyKills += (player == -1) ? 1 : 0;
+            KilledEnemyEventHandler kill = (player, value, position) => friendlyKills += (player == -1) ? 1 : 0;
             RepairEventHandler repair = strength => repairs++;
             harness_.Do(() =>
             {
