@@ -28,7 +28,7 @@ namespace BlazeIt
     }
 
     // dealer are put inside the fortress window
-    class Dealer : SpriteA
+    class Dealer : AnimatedSprite
     {
         private int currencyOutput_;
 

@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace BlazeIt
 {
-    class Enemy : SpriteA
+    class Enemy : AnimatedSprite
     {
         private EnemyState state_;
         private Vector2[] stateOffsets_ = new Vector2[3];

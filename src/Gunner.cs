@@ -41,7 +41,7 @@ namespace BlazeIt
     }
 
     // gunners are put inside the fortress window
-    class Gunner : SpriteA
+    class Gunner : AnimatedSprite
     {
         private GunnerType type_;
         private GunnerState state_;

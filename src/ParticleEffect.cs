@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Audio;
 
 namespace BlazeIt
 {
-    class ParticleEffect : SpriteA
+    class ParticleEffect : AnimatedSprite
     {
         private bool active_;
         public bool Active

@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework;
 
 namespace BlazeIt
 {
-    abstract class PassiveFriend : SpriteA
+    abstract class PassiveFriend : AnimatedSprite
     {
         protected PassiveFriend(Vector2 position)
         {

@@ -8,7 +8,7 @@ using Microsoft.Xna.Framework.Media;
 
 namespace BlazeIt
 {
-    class Repairer : SpriteA
+    class Repairer : AnimatedSprite
     {
         // Amount tower repaired each interval
         int strength_;

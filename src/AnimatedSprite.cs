@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace BlazeIt
 {
-    class SpriteA : Sprite
+    class AnimatedSprite : Sprite
     {
         private List<AnimationData> animations_;
 
@@ -19,11 +19,11 @@ namespace BlazeIt
             get { return completedAnimation_; }
         }
 
-        protected SpriteA()
+        protected AnimatedSprite()
         {
         }
 
-        public SpriteA(string name)
+        public AnimatedSprite(string name)
         {
             Initialize(name);
         }
