@@ -17,7 +17,7 @@ namespace BlazeIt
 
         public FortressHealthBar() : base("fortressHealthBarOutline", "fortressHealthBarFill")
         {
-            this.Rotation = -1.5707964f; // -90 degrees
+            this.Rotation = -MathHelper.PiOver2;
         }
 
         public override void SetPosition(Vector2 position)

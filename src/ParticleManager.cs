@@ -97,13 +97,13 @@ namespace BlazeIt
         public void AddBlood(Vector2 position, float layerDepth)
         {
             background_.AddBloodStain(position);
-            AddParticleEffect("blood", position, 1, Vector2.Zero, 0.0f, 6.2831855f, layerDepth);
+            AddParticleEffect("blood", position, 1, Vector2.Zero, 0.0f, MathHelper.TwoPi, layerDepth);
         }
 
         public void AddDust(Vector2 position, float layerDepth)
         {
 
-            AddParticleEffect("DustB", position, 0.3f, new Vector2(144, 39), (float)Math.PI * 0.25f, (float)Math.PI * 0.75f, layerDepth);
+            AddParticleEffect("DustB", position, 0.3f, new Vector2(144, 39), MathHelper.Pi * 0.25f, MathHelper.Pi * 0.75f, layerDepth);
         }
 
         public void AddChip(Vector2 position, float layerDepth)
@@ -119,7 +119,7 @@ namespace BlazeIt
 
         public void AddFlash(Vector2 position, bool toLeft, float layerDepth)
         {
-            float angle = toLeft ? 0 : (float)Math.PI;
+            float angle = toLeft ? 0 : MathHelper.Pi;
             AddParticleEffect("MuzzleFlash", position, 1, new Vector2(2, 7.5f), angle, angle, layerDepth);
         }
 

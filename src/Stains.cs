@@ -103,7 +103,7 @@ namespace BlazeIt
 
             stain.Visible = true;
             stain.Position = position;
-            stain.Rotation = Global.RandomBetweenF(0.0f, (float)(Math.PI * 2.0f));
+            stain.Rotation = Global.RandomBetweenF(0.0f, MathHelper.TwoPi);
             stain.Scale = Global.RandomBetweenF(0.6f, 0.8f);
         }
         
