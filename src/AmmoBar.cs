@@ -24,7 +24,7 @@ namespace BlazeIt
             }
             else
             {
-                Update(dt, (float)ammo / (float)maxAmmo);
+                Update(dt, (float)ammo / maxAmmo);
             }
         }
     }

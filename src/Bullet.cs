@@ -48,7 +48,7 @@ namespace BlazeIt
             
             position_ = sPosition_;
             Vector2 trajectory = ePosition_ - sPosition_;
-            theta_ = (float)Math.Atan2((double)trajectory.Y, (double)trajectory.X);
+            theta_ = (float)Math.Atan2(trajectory.Y, trajectory.X);
             Rotation = theta_;
             progress_ = 0.0f;
 
@@ -70,7 +70,7 @@ namespace BlazeIt
                     Hit(fortress, enemyManager, particleManager);
                     break;
                 case PathType.LINEAR:
-                    position_ += Vector2.Normalize((ePosition_ - sPosition_)) * speed_ * dt;
+                    position_ += Vector2.Normalize(ePosition_ - sPosition_) * speed_ * dt;
                     Vector2 relPosition = position_ - sPosition_;
                     if (relPosition.Length() > distance_)
                     {

@@ -152,7 +152,7 @@ namespace BlazeIt
             if (isBoss_)
             {
                 UpdateHealthBarPosition();
-                healthBar_.Update(dt, (float)health_ / (float)maxHealth_);
+                healthBar_.Update(dt, (float)health_ / maxHealth_);
             }
 
             if (state_ == EnemyState.DYING)

@@ -31,7 +31,7 @@ namespace BlazeIt
 
         public void Update(float dt, int health, int maxHealth)
         {
-            base.Update(dt, (float)health / (float)maxHealth);
+            base.Update(dt, (float)health / maxHealth);
 
             healthText_ = health.ToString();
             healthMaxText_ = maxHealth.ToString();

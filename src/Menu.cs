@@ -198,7 +198,7 @@ namespace BlazeIt
         {
             for (int i = 0; i < items_.Count; ++i)
             {
-                items_[i].SetPosition(sPosition + (float)i * offset);
+                items_[i].SetPosition(sPosition + i * offset);
             }
         }
 

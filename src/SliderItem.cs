@@ -14,7 +14,7 @@ namespace BlazeIt
 
         private SliderBar sliderBar_;
 
-        protected float Progress { get { return (float)(value_ - minValue_) / (float)(maxValue_ - minValue_); } }
+        protected float Progress { get { return (float)(value_ - minValue_) / (maxValue_ - minValue_); } }
 
         public SliderItem(string text, int value, int minValue, int maxValue, int offset)
             : base(text, value.ToString(), Stats.GeneralMenuSliderTextOffset)
