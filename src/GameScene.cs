@@ -214,8 +214,7 @@ namespace BlazeIt
             }
             else if (wave_.Update(dt, enemyManager_))
             {
-                bool lastWave = wave_.IsLastWave();
-                if (lastWave)
+                if (wave_.IsLastWave())
                 {
                     won_ = true;
                     menuState = MenuState.GAMEOVER;

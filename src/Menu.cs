@@ -652,7 +652,7 @@ namespace BlazeIt
         public override void Shift(int direction)
         {
             base.Shift(direction);
-            VibrationManager.Allowed = (Index == 0 ? false : true);
+            VibrationManager.Allowed = Index != 0;
         }
     }
 
@@ -672,7 +672,7 @@ namespace BlazeIt
         public override void Shift(int direction)
         {
             base.Shift(direction);
-            Global.AutoAimAllowed = (Index == 0 ? false : true);
+            Global.AutoAimAllowed = Index != 0;
         }
     }
 }

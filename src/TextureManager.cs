@@ -199,15 +199,13 @@ namespace BlazeIt
             //Textures
             foreach (var file in fileNames)
             {
-                var textureName = file;
-                LoadTexture(texturePath_, textureName);
+                LoadTexture(texturePath_, file);
             }
 
             //Texture Sheet
             foreach (var file in sheetFileNames)
             {
-                var textureName = file;
-                LoadTexture(textureSheetPath_, textureName);
+                LoadTexture(textureSheetPath_, file);
             }
 
             //Sprite Sets
