@@ -20,7 +20,10 @@ namespace BlazeIt
         public StorageHelper(Game game)
         {
             deviceManager = new StorageDeviceManager(game);
-            game.Components.Add(deviceManager); deviceManager.DeviceSelectorCanceled += new EventHandler<StorageDeviceEventArgs>(DeviceSelectorCanceled); deviceManager.DeviceDisconnected += DeviceDisconnected; deviceManager.PromptForDevice();
+            game.Components.Add(deviceManager);
+            deviceManager.DeviceSelectorCanceled += new EventHandler<StorageDeviceEventArgs>(DeviceSelectorCanceled);
+            deviceManager.DeviceDisconnected += DeviceDisconnected;
+            deviceManager.PromptForDevice();
         }
 
         void DeviceDisconnected(object sender, StorageDeviceEventArgs e)
