@@ -20,9 +20,9 @@ namespace BlazeIt
                     upgradeCosts[u] = Stats.Weapons[i].UpgradeCosts[u];
                 }
 
-                int startCount = (i == 0) ? 0 : 1; // start with first retical if it isn't the initial weapon
+                int countMax = (i == 0) ? 0 : 1; // start with first retical if it isn't the initial weapon
 
-                this.weaponAssets_[i] = new Asset(startCount, upgradeCosts);
+                this.weaponAssets_[i] = new Asset(countMax, upgradeCosts);
             }
         }
 
